@@ -231,7 +231,7 @@ namespace Zenvatix.SimplSharp.Sky
 
                 // Power is treated as a toggle, so the reported state is only a guess until the
                 // next poll reads activeStandby.
-                if (intCmd == RemoteKey.Power)
+                if (intCmd == RemoteKey.POWER)
                 {
                     _mPowerState = !_mPowerState;
                     TriggerPowerStateChangedEvent();
