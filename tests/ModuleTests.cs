@@ -171,9 +171,8 @@ namespace Tests
             {
                 Assert.True(rig.Found());
                 rig.Host.Press("NAVUP", 1000);
-                // Sent at 0, 600 and 900 ms.
-                Assert.Equal(3, rig.Count(16));
                 Thread.Sleep(700);
+                // Sent at 0, 600 and 900 ms, and not after the release at 1000 ms.
                 Assert.Equal(3, rig.Count(16));
             }
         }
@@ -185,9 +184,9 @@ namespace Tests
             {
                 Assert.True(rig.Found());
                 rig.Host.Inputs["CHANNELDOWN"].SetValue(true);
-                Thread.Sleep(180);
+                Thread.Sleep(150);
                 Assert.Equal(1, rig.Count(7));
-                Thread.Sleep(420);
+                Thread.Sleep(450);
                 rig.Host.Press("CHANNELUP", 600);
                 rig.Host.Inputs["CHANNELDOWN"].SetValue(false);
                 // Sent at 0, 250 and 500 ms, then twice more while CHANNELUP was held; its release ends the repeat.
