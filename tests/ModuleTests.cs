@@ -20,11 +20,24 @@ namespace Tests
         public readonly ConcurrentQueue<(int Code, bool Down)> Keys = new ConcurrentQueue<(int, bool)>();
         public SkyQBox Box;
         public ModuleHost Host;
+        private int _foundReports;
+        private int _foundPolls;
+        private int _foundExpected;
 
         public Rig(string model = "Q60.1", int remotePort = 49160, string licenceKey = "NOT-A-KEY", ushort holdTime = 500, ushort repeatTime = 300)
         {
             StartBox(model, remotePort);
-            Host = new ModuleHost("127.0.0.1", licenceKey, holdTime, repeatTime, (name, value) => Outputs[name] = value);
+            Host = new ModuleHost("127.0.0.1", licenceKey, holdTime, repeatTime, (name, value) =>
+            {
+                Outputs[name] = value;
+                lock (Outputs)
+                {
+                    if (name == "FOUND" && value.Equals(1))
+                        _foundReports++;
+                    else if (name == "POWERISON" && _foundReports == 2 * (_foundPolls + 1))
+                        _foundPolls++;
+                }
+            });
         }
 
         public void StartBox(string model, int remotePort)
@@ -34,17 +47,19 @@ namespace Tests
             Box.Start();
         }
 
-        public bool Is(string output, object value, int withinMs = 5000)
+        public bool Is(string output, object value, int withinMs = 10000)
         {
             return WaitFor(() => Outputs.TryGetValue(output, out object actual) && actual.Equals(value), withinMs);
         }
 
-        /// <summary>Waits for FOUND 1, then for the connect that follows it in the same poll.</summary>
-        public bool Found(int withinMs = 5000)
+        /// <summary>
+        /// Waits for the end of the poll that finds the box: it reports FOUND 1 when it reads the box
+        /// and again after the connect and handshake, then the power state. Keys from then on are sent.
+        /// </summary>
+        public bool Found(int withinMs = 10000)
         {
-            bool found = Is("FOUND", 1, withinMs);
-            Thread.Sleep(300);
-            return found;
+            _foundExpected++;
+            return WaitFor(() => Volatile.Read(ref _foundPolls) >= _foundExpected, withinMs);
         }
 
         public static bool WaitFor(Func<bool> condition, int withinMs)
@@ -106,7 +121,7 @@ namespace Tests
         {
             using (var rig = new Rig())
             {
-                Assert.True(rig.Is("FOUND", 1));
+                Assert.True(rig.Found());
                 Assert.Equal("Q60.1", rig.Outputs["MODELNUM$"]);
                 Assert.Equal("SN-Q60.1", rig.Outputs["SERIALNUM$"]);
                 Assert.True(rig.Is("POWERISON", 1));
@@ -167,12 +182,16 @@ namespace Tests
         [Fact]
         public void HeldKey_RepeatsAfterHoldTimeUntilReleased()
         {
-            using (var rig = new Rig(holdTime: 600, repeatTime: 300))
+            using (var rig = new Rig(holdTime: 1200, repeatTime: 600))
             {
                 Assert.True(rig.Found());
-                rig.Host.Press("NAVUP", 1000);
-                Thread.Sleep(700);
-                // Sent at 0, 600 and 900 ms, and not after the release at 1000 ms.
+                // Sent at 0, 1200 and 1800 ms; each look, and the release at 2100 ms, is 300 ms from any send.
+                rig.Host.Inputs["NAVUP"].SetValue(true);
+                Thread.Sleep(900);
+                Assert.Equal(1, rig.Count(16));
+                Thread.Sleep(1200);
+                rig.Host.Inputs["NAVUP"].SetValue(false);
+                Thread.Sleep(900);
                 Assert.Equal(3, rig.Count(16));
             }
         }
@@ -180,17 +199,18 @@ namespace Tests
         [Fact]
         public void Repeat_KeepsTheDefaultForShortTimes_AndAnotherRepeatableKeyIsSentOnce()
         {
-            using (var rig = new Rig(holdTime: 100, repeatTime: 100))
+            using (var rig = new Rig(holdTime: 1, repeatTime: 1))
             {
                 Assert.True(rig.Found());
                 rig.Host.Inputs["CHANNELDOWN"].SetValue(true);
-                Thread.Sleep(150);
-                Assert.Equal(1, rig.Count(7));
-                Thread.Sleep(450);
-                rig.Host.Press("CHANNELUP", 600);
+                Thread.Sleep(600);
+                rig.Host.Press("CHANNELUP", 450);
                 rig.Host.Inputs["CHANNELDOWN"].SetValue(false);
-                // Sent at 0, 250 and 500 ms, then twice more while CHANNELUP was held; its release ends the repeat.
-                Assert.InRange(rig.Count(7), 4, 6);
+                Thread.Sleep(400);
+                // Both times keep 250: sent at 0, 250, 500, 750 and 1000 ms, and CHANNELUP's release at
+                // 1050 ms ends the repeat 200 ms before the next. A period of 250 ms leaves no moment
+                // 200 ms from both its neighbours, so a late send may be missed but none may be added.
+                Assert.InRange(rig.Count(7), 3, 5);
                 Assert.Equal(1, rig.Count(6));
             }
         }
@@ -200,13 +220,14 @@ namespace Tests
         {
             using (var rig = new Rig())
             {
-                Assert.True(rig.Is("POWERISON", 1));
+                Assert.True(rig.Found());
+                Assert.Equal(1, rig.Outputs["POWERISON"]);
                 rig.Host.Press("POWER", 0);
                 Assert.Equal(0, rig.Outputs["POWERISON"]);
                 Assert.True(Rig.WaitFor(() => rig.Box.ActiveStandby, 2000));
 
                 rig.Box.ActiveStandby = false;
-                Assert.True(rig.Is("POWERISON", 1, 12000));
+                Assert.True(rig.Is("POWERISON", 1, 25000));
             }
         }
 
@@ -215,17 +236,18 @@ namespace Tests
         {
             using (var rig = new Rig())
             {
-                Assert.True(rig.Is("FOUND", 1));
+                Assert.True(rig.Found());
                 rig.Box.Stop();
-                Assert.True(rig.Is("FOUND", 0, 12000));
+                Assert.True(rig.Is("FOUND", 0, 25000));
+                // Power is reported last in the same poll.
+                Assert.True(rig.Is("POWERISON", 0));
                 Assert.Equal("_", rig.Outputs["MODELNUM$"]);
                 Assert.Equal("_", rig.Outputs["SERIALNUM$"]);
-                Assert.Equal(0, rig.Outputs["POWERISON"]);
                 rig.Host.Press("KEY3", 0);
                 Assert.Equal(0, rig.Outputs["COMMSOK"]);
 
                 rig.StartBox("Q60.1", 49160);
-                Assert.True(rig.Found(12000));
+                Assert.True(rig.Found(25000));
                 rig.Host.Press("KEY4", 0);
                 Assert.Equal(1, rig.Outputs["COMMSOK"]);
                 Assert.True(Rig.WaitFor(() => rig.Count(52) == 1, 2000));

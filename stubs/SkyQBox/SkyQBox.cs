@@ -104,7 +104,7 @@ namespace SetTopBox
                     new Thread(ServeRemote) { IsBackground = true }.Start(connection);
                 }
             }
-            catch (Exception e) when (e is SocketException || e is ObjectDisposedException)
+            catch (Exception e) when (e is SocketException || e is ObjectDisposedException || e is InvalidOperationException)
             {
                 // stopped
             }
