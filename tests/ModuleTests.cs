@@ -246,11 +246,20 @@ namespace Tests
                 rig.Host.Press("KEY3", 0);
                 Assert.Equal(0, rig.Outputs["COMMSOK"]);
 
+                // A key pressed as soon as the box answers again reconnects it before the next poll.
                 rig.StartBox("Q60.1", 49160);
-                Assert.True(rig.Found(25000));
                 rig.Host.Press("KEY4", 0);
                 Assert.Equal(1, rig.Outputs["COMMSOK"]);
+                Assert.True(rig.Found(0));
                 Assert.True(Rig.WaitFor(() => rig.Count(52) == 1, 2000));
+
+                rig.Box.Stop();
+                Assert.True(rig.Is("POWERISON", 0, 25000));
+                rig.StartBox("Q60.1", 49160);
+                Assert.True(rig.Found(25000));
+                rig.Host.Press("KEY5", 0);
+                Assert.Equal(1, rig.Outputs["COMMSOK"]);
+                Assert.True(Rig.WaitFor(() => rig.Count(53) == 1, 2000));
             }
         }
     }

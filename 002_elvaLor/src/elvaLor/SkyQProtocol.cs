@@ -106,6 +106,7 @@ namespace elvaLor
             if (RepeatCommandTimer != null)
             {
                 RepeatCommandTimer.Stop();
+                RepeatCommandTimer.Dispose();
                 // Clearing the reference matters: SendKey starts a new repeat only while this is
                 // null.
                 SetCommandTimer(null);

@@ -196,10 +196,6 @@ namespace Zenvatix.SimplSharp.Sky
 
             if (CommandsAllowed())
             {                
-                // Keys are dropped without any log while the transport has not received data.
-                if (IsCommunicationOk() == 0)
-                    return;
-
                 if (onlineStatus == false)
                 {
                     // try to connect..
@@ -212,6 +208,10 @@ namespace Zenvatix.SimplSharp.Sky
                         return;
                     }
                 }
+
+                // Keys are dropped without any log while the transport has not received data.
+                if (IsCommunicationOk() == 0)
+                    return;
 
                 try
                 {                   
