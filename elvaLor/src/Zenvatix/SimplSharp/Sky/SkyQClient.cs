@@ -19,7 +19,7 @@ namespace Zenvatix.SimplSharp.Sky
         private string _mIpAddress;
         private Boolean _mPowerState;
         private CTimer _mPollTimer;
-        private SkyTransport _cSkyClient;
+        private SkyTransport _cSkyTransport;
         private SkyProtocol _cSkyRemoteControl;
         private bool onlineStatus;
         private bool _commandsAllowed;
@@ -78,7 +78,7 @@ namespace Zenvatix.SimplSharp.Sky
         public UInt16 IsCommunicationOk()
         {
             // Throws if Initialise has not yet created the transport.
-            return ((this._cSkyClient.HasReceivedData()) ? (UInt16)1 : (UInt16)0);
+            return ((this._cSkyTransport.HasReceivedData()) ? (UInt16)1 : (UInt16)0);
         }
 
         // *********************************************************************
@@ -108,12 +108,12 @@ namespace Zenvatix.SimplSharp.Sky
                 // initialise comms    
                 _mIpAddress = ipAddress.ToString();
 
-                _cSkyClient = new SkyTransport();
+                _cSkyTransport = new SkyTransport();
                 // Port 49160 is used at first; the poll may change it to 5900 once the model
                 // number is known.
-                _cSkyClient.CreateClient(_mIpAddress, 49160);
+                _cSkyTransport.CreateClient(_mIpAddress, 49160);
 
-                _cSkyRemoteControl = new SkyProtocol(_cSkyClient, holdTime, repeatPeriod);
+                _cSkyRemoteControl = new SkyProtocol(_cSkyTransport, holdTime, repeatPeriod);
                         
                 if (!LicenceChecker.VerifyLicence("Sky", "<hardware-id-salt>", licence.ToString(), true))
                 {
@@ -192,7 +192,7 @@ namespace Zenvatix.SimplSharp.Sky
         private void SendCmd(Object cmd)
         {
             // convert and check
-            RemoteKey intCmd = (RemoteKey)cmd;
+            RemoteKey keyCommand = (RemoteKey)cmd;
 
             if (CommandsAllowed())
             {                
@@ -218,7 +218,7 @@ namespace Zenvatix.SimplSharp.Sky
                     _cCmdLock.Enter();
                     // If Enter itself throws, the finally block still calls Leave on a lock that
                     // was not taken.
-                    _cSkyRemoteControl.SendKey(intCmd);
+                    _cSkyRemoteControl.SendKey(keyCommand);
                 }
                 catch (Exception e)
                 {                    
@@ -231,7 +231,7 @@ namespace Zenvatix.SimplSharp.Sky
 
                 // Power is treated as a toggle, so the reported state is only a guess until the
                 // next poll reads activeStandby.
-                if (intCmd == RemoteKey.POWER)
+                if (keyCommand == RemoteKey.POWER)
                 {
                     _mPowerState = !_mPowerState;
                     TriggerPowerStateChangedEvent();
@@ -306,9 +306,9 @@ namespace Zenvatix.SimplSharp.Sky
         {
             // The port is set only when it differs, so an unchanged model does not touch the
             // transport.
-            if (this._cSkyClient.GetPort() != port)
+            if (this._cSkyTransport.GetPort() != port)
             {
-                this._cSkyClient.SetPort(port);
+                this._cSkyTransport.SetPort(port);
             }
         }
 
@@ -320,19 +320,19 @@ namespace Zenvatix.SimplSharp.Sky
             try     
 			{   
                 // temporary HTTP handler to hold the data returned from poll operation
-                elvaLor.SkyApiClient _tSkyRC = new elvaLor.SkyApiClient(_mIpAddress, 9006);
+                elvaLor.SkyApiClient _tSkyApiClient = new elvaLor.SkyApiClient(_mIpAddress, 9006);
                 // A null reply is treated as the box being unreachable or switched off.
-                SkyApiResponse skyDetails = _tSkyRC.GetBoxState("as/system/information");
+                SkyApiResponse skyDetails = _tSkyApiClient.GetBoxState("as/system/information");
                            
 				// if still NULL we may not be online yet
 				if (skyDetails == null) 
 				{					
 					// if no response to request it is assumed that the processor is no longer communicating!
-                    if (_cSkyClient.HasReceivedData())
+                    if (_cSkyTransport.HasReceivedData())
                     {
                         // Clearing the received flag makes the next successful poll reconnect and
                         // report the box's state again.
-                        _cSkyClient.SetReceived(false);
+                        _cSkyTransport.SetReceived(false);
                         ErrorLog.Warn("Zenvatix.Simpl.SkyQ Client: Disconnected from server.");
                     }
 
@@ -400,14 +400,14 @@ namespace Zenvatix.SimplSharp.Sky
                     //
                     // if online, or lost online..
                     //
-                    if (_cSkyClient.HasReceivedData() == false)
+                    if (_cSkyTransport.HasReceivedData() == false)
                     {
                         // Choose the port for this model before connecting, because the transport
                         // may still be set to the wrong default.
                         this.UpdatePort(this.Port(skyDetails));
-                        if (_cSkyClient.EnsureConnected())
+                        if (_cSkyTransport.EnsureConnected())
                         {
-                            _cSkyClient.SetReceived(true);
+                            _cSkyTransport.SetReceived(true);
 
                             UInt16 _state = 1;
 
