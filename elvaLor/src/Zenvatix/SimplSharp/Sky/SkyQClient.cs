@@ -184,7 +184,7 @@ namespace Zenvatix.SimplSharp.Sky
             if (_cSkyRemoteControl != null)
             {
                 // Values outside RemoteKey are not rejected here and are passed on to SendKey.
-                this.SendCmd((object)(RemoteKey)cmd);
+                this.SendCmd((RemoteKey)cmd);
             }
         }
 
@@ -341,10 +341,8 @@ namespace Zenvatix.SimplSharp.Sky
                     //
                     if (this._mPowerState == true)
                     {
-                        UInt16 _state = 0;
-
                         // Reported as "not found" only when the box was last known to be on.
-                        this.DisplaySettings(_state, "_", "_");
+                        this.DisplaySettings(0, "_", "_");
 
                         // update state
                         this._mPowerState = false;
@@ -377,10 +375,8 @@ namespace Zenvatix.SimplSharp.Sky
                     if (this.configRequested)
                     {
                         // state to SIMPL+ 
-                        UInt16 _state = 1;
-
                         // Sent once after start-up or after the box was lost.
-                        this.DisplaySettings(_state, skyDetails.modelNumber, skyDetails.serialNumber);
+                        this.DisplaySettings(1, skyDetails.modelNumber, skyDetails.serialNumber);
 
                         // update state
                         this.configRequested = false;
@@ -409,9 +405,7 @@ namespace Zenvatix.SimplSharp.Sky
                         {
                             _cSkyTransport.SetReceived(true);
 
-                            UInt16 _state = 1;
-
-                            this.DisplaySettings(_state, skyDetails.modelNumber, skyDetails.serialNumber);
+                            this.DisplaySettings(1, skyDetails.modelNumber, skyDetails.serialNumber);
 
                             // After a reconnect the event is always raised, even if the power
                             // state did not change.
