@@ -193,12 +193,11 @@ namespace elvaLor
         /// <summary>
         /// Will attempt to send data
         /// </summary>
-        internal SocketErrorCodes Send(byte[] rx, int rxLength)
+        internal SocketErrorCodes Send(byte[] data, int dataLength)
         {
             // Errors are returned as codes rather than thrown, and the code is passed straight to
             // the caller.
-            SocketErrorCodes status = _socket.SendData(rx, rxLength);
-            return status;
+            return _socket.SendData(data, dataLength);
         }
 
         /// <summary>
