@@ -85,13 +85,9 @@ namespace elvaLor
             if(!SendApiCommand(httpCommand, out response))
                 return null;
 
-            SkyApiResponse deseriaizedBoxState = new SkyApiResponse();
             try
             {
-                // The default instance created above is replaced by whatever the deserializer
-                // returns.
-                deseriaizedBoxState = JsonConvert.DeserializeObject<SkyApiResponse>(response); 
-                return deseriaizedBoxState;
+                return JsonConvert.DeserializeObject<SkyApiResponse>(response);
             }
             catch (Exception ex)
             {
