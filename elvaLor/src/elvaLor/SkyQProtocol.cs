@@ -56,11 +56,6 @@ namespace elvaLor
         private SkyTransport _transport;
 
         /// <summary>
-        /// Stores the underlying command buffer size.
-        /// </summary>
-        private int _commandPackageSize = 12;
-
-        /// <summary>
 		/// Stores the repeat Command interval
 		/// </summary>
         private long _delayCommand = 250;
@@ -124,21 +119,18 @@ namespace elvaLor
                 return;
             }
 
-            byte[] commandArray;
             // While one repeatable key is already repeating, another repeatable key is sent once
             // and does not replace the running timer; only STOP_REPEAT ends it.
             if (IsCommandRepeatable(keyCommand) && RepeatCommandTimer == null)
             {
-                commandArray = BuildCommandPacket((int)keyCommand);
-                SendDataToPackage(commandArray); // Sends one command first then repetitively, arrow keys only 
+                SendDataToPackage(BuildCommandPacket((int)keyCommand)); // Sends one command first then repetitively, arrow keys only 
                 // After the immediate send, the timer resends the key after _delayStart ms and
                 // then every _delayCommand ms until STOP_REPEAT.
                 SetCommandTimer(new CTimer(new CTimerCallbackFunction(OnRepeatCommand), keyCommand, _delayStart, _delayCommand));
             }
             else
             {
-                commandArray = BuildCommandPacket((int)keyCommand); //Non repeatable arrow keys included in this list
-                SendDataToPackage(commandArray);
+                SendDataToPackage(BuildCommandPacket((int)keyCommand)); //Non repeatable arrow keys included in this list
             }
 		}
 
@@ -151,8 +143,7 @@ namespace elvaLor
             try
             {
                 // The state object is the boxed RemoteKey passed when the timer was created.
-                byte[] packetInfo = BuildCommandPacket((int)obj);
-                SendDataToPackage(packetInfo);
+                SendDataToPackage(BuildCommandPacket((int)obj));
             }
             catch (Exception ex)
             {
@@ -163,9 +154,8 @@ namespace elvaLor
         /// <summary>
 		/// Sends data from a repeated command to the internal socket
 		/// </summary>
-		private void SendDataToPackage(object obj)
+		private void SendDataToPackage(byte[] packet)
 		{
-            byte[] tempobj = obj as byte[];
             // Make sure we are connected
             if (_transport.GetSocketStatus() != SocketStatus.SOCKET_STATUS_CONNECTED)
                if (!_transport.EnsureConnected())
@@ -173,15 +163,12 @@ namespace elvaLor
 
             try
             {
-                // Overwritten with the packet length on every send, so the initial 12 is never
-                // used; packets are 8 bytes.
-                _commandPackageSize = tempobj.Length;
                 // Send command
-                _transport.Send(tempobj, _commandPackageSize);
+                _transport.Send(packet, packet.Length);
                 // Each key goes out twice: first with byte 1 set to 0x01, then again with it set
                 // to 0x00.
-                tempobj[1] = 0x00;
-                _transport.Send(tempobj, _commandPackageSize);
+                packet[1] = 0x00;
+                _transport.Send(packet, packet.Length);
             }
             catch (Exception ex)
             {
@@ -201,8 +188,7 @@ namespace elvaLor
 
             // Byte 1 starts at 0x01; SendDataToPackage changes it to 0x00 for the second send of
             // the same array.
-            byte[] commandPackageInfo = new byte[8] { 0x04, 0x01, 0x00, 0x00, 0x00, 0x00, commandVal, secondPart };
-            return commandPackageInfo;
+            return new byte[8] { 0x04, 0x01, 0x00, 0x00, 0x00, 0x00, commandVal, secondPart };
 		}
 
 		/// <summary>
