@@ -12,7 +12,7 @@ namespace UserModule_SKYQ__ZENVATIX__V2_01
     public class UserModuleClass_SKYQ__ZENVATIX__V2_01 : SplusObject
     {
         /// <summary>
-        /// Declared but never locked in the shown code.
+        /// Declared but never locked.
         /// </summary>
         static CCriticalSection g_criticalSection = new CCriticalSection();
         
